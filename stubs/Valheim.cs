@@ -8,9 +8,9 @@ public record struct Vector2i(int x, int y);
 
 public class ZDO
 {
-    private static uint s_lastId;
+    private static uint _lastId;
 
-    public ZDOID m_uid = new(++s_lastId);
+    public ZDOID m_uid = new(++_lastId);
     public int m_prefab;
     public Vector3 m_position;
     public readonly Dictionary<int, bool> m_bools = new();
