@@ -27,12 +27,12 @@ namespace WardOffRaids.Patches
 
             foreach (var point in originalPoints)
             {
-                var isInProtectedArea = knownWards
-                    .Where(pa => WardHelper.IsInside(pa.Position, point.Value)).ToList();
-                if (isInProtectedArea.Count > 0)
+                var protectingWards = knownWards
+                    .Where(ward => WardHelper.IsInside(ward.Position, point.Value)).ToList();
+                if (protectingWards.Count > 0)
                 {
                     WardOffRaids.Instance.Log.LogDebug($"Removed {point.Value} from list of potential event locations.");
-                    enabledWardsInsideRemovedEventRadii.AddRange(isInProtectedArea.Select(pa => pa.Uid));
+                    enabledWardsInsideRemovedEventRadii.AddRange(protectingWards.Select(ward => ward.Uid));
                     continue;
                 }
 
