@@ -24,7 +24,7 @@ namespace WardOffRaids
         void Awake()
         {
             Instance = this;
-            Log = base.Logger;
+            Log = Logger;
 
             _flashWards = Config.Bind("General", "FlashWardsOnEventBlocked",
                 false, "Whether or not wards should flash when they hide a player from the random event system.");
@@ -34,9 +34,8 @@ namespace WardOffRaids
                 "Note that changing this has no effect on the range of the vanilla ward functionality.",
                 new AcceptableValueRange<float>(1f, 200f)));
 
-            var assembly = Assembly.GetExecutingAssembly();
             _harmony = new Harmony(MyPluginInfo.PLUGIN_GUID);
-            _harmony.PatchAll(assembly);
+            _harmony.PatchAll(Assembly.GetExecutingAssembly());
 
             Logger.LogInfo($"Plugin {MyPluginInfo.PLUGIN_GUID} is loaded!");
             Initialized = true;
