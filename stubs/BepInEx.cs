@@ -69,9 +69,7 @@ namespace BepInEx.Configuration
 
     public class AcceptableValueRange<T>(T minValue, T maxValue)
     {
-        private readonly T _min = minValue, _max = maxValue;
-
-        public T Clamp(T value) => Comparer<T>.Default.Compare(value, _min) < 0 ? _min : Comparer<T>.Default.Compare(value, _max) > 0 ? _max : value;
+        public T Clamp(T value) => Comparer<T>.Default.Compare(value, minValue) < 0 ? minValue : Comparer<T>.Default.Compare(value, maxValue) > 0 ? maxValue : value;
     }
 }
 
@@ -79,9 +77,7 @@ namespace BepInEx.Logging
 {
     public class ManualLogSource(string sourceName)
     {
-        private readonly string _sourceName = sourceName;
-
-        public void LogDebug(object data) => Console.WriteLine($"[Debug:{_sourceName}] {data}");
-        public void LogInfo(object data) => Console.WriteLine($"[Info :{_sourceName}] {data}");
+        public void LogDebug(object data) => Console.WriteLine($"[Debug:{sourceName}] {data}");
+        public void LogInfo(object data) => Console.WriteLine($"[Info :{sourceName}] {data}");
     }
 }

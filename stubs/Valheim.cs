@@ -52,7 +52,7 @@ public class ZRoutedRpc
 {
     public static ZRoutedRpc instance;
 
-    public void InvokeRoutedRPC(long targetPeerID, ZDOID targetZDO, string methodName, params object[] parameters)
+    public void InvokeRoutedRPC(long targetPeerID, ZDOID targetZDO, string methodName)
         => Console.WriteLine($"Routed RPC {methodName} to {targetZDO}");
 }
 
